@@ -254,52 +254,42 @@ public class PlayerController : MonoBehaviour
         }
         if (other.gameObject.CompareTag("Egg"))
         {
-            {
-                gotEgg = true;
+            gotEgg = true;
 
-            }
         }
         if (other.gameObject.CompareTag("House"))
         {
-            {
-                SceneManager.LoadScene(1);
-            }
+            SceneManager.LoadScene(1);
         }
 
         if (other.gameObject.CompareTag("Door"))
         {
-            {
-                SceneManager.LoadScene(2);
-            }
+            SceneManager.LoadScene(2);
         }
 
         // Dropping the egg only works while it is carried; it replaces any showing quote with the
         // egg reply.
         if (other.gameObject.CompareTag("EggNest") && gotEgg)
         {
+            gotEgg = false;
+            Egg.transform.position = eggNestPos.position;
+            foreach (var i in Quotes)
             {
-                gotEgg = false;
-                Egg.transform.position = eggNestPos.position;
-                foreach (var i in Quotes)
-                {
-                    i.SetActive(false);
-                }
-                bugTalkEgg.SetActive(true);
+                i.SetActive(false);
             }
+            bugTalkEgg.SetActive(true);
         }
 
         if (other.gameObject.CompareTag("QuoteBug"))
         {
+            bugTalkEgg.SetActive(false);
+            foreach (var i in Quotes)
             {
-                bugTalkEgg.SetActive(false);
-                foreach (var i in Quotes)
-                {
-                    i.SetActive(false);
-                }
-                // Quotes must be non-empty; Random.Range with ints excludes the upper bound, so
-                // any index is valid.
-                Quotes[Random.Range(0, Quotes.Count)].SetActive(true);
+                i.SetActive(false);
             }
+            // Quotes must be non-empty; Random.Range with ints excludes the upper bound, so
+            // any index is valid.
+            Quotes[Random.Range(0, Quotes.Count)].SetActive(true);
         }
 
         if (other.gameObject.CompareTag("NextLevel"))
@@ -313,30 +303,22 @@ public class PlayerController : MonoBehaviour
    
         if (other.gameObject.CompareTag("BackWall"))
         {
-        {
-                backwallText.SetActive(true);
-            }
+            backwallText.SetActive(true);
         }
         if (other.gameObject.CompareTag("DinoMouth"))
         {
             
-            {
-                SceneManager.LoadScene(3);
-            }
+            SceneManager.LoadScene(3);
         }
 
         if (other.gameObject.CompareTag("HouseAfter"))
         {
-            {
-                SceneManager.LoadScene(4);
-            }
+            SceneManager.LoadScene(4);
         }
 
         if (other.gameObject.CompareTag("FinalButton"))
         {
-            {
-                SceneManager.LoadScene(0);
-            }
+            SceneManager.LoadScene(0);
         }
 
     }
