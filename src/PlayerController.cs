@@ -159,19 +159,17 @@ public class PlayerController : MonoBehaviour
 
     public void RotateToPlayer()
     {
-        Quaternion robotHeadRotTemp = RobotHead.transform.rotation;
         Vector3 difVector = this.transform.position - RobotHead.transform.position;
         Quaternion toRotation = Quaternion.LookRotation(difVector, Vector3.up);
         // The lerp factor grows with total play time, so the head turns slowly early on and snaps
         // fully once robotHeadRotSpeed * Time.time reaches 1.
-        RobotHead.transform.rotation = Quaternion.Lerp(robotHeadRotTemp, toRotation, robotHeadRotSpeed * Time.time);
+        RobotHead.transform.rotation = Quaternion.Lerp(RobotHead.transform.rotation, toRotation, robotHeadRotSpeed * Time.time);
 
         /////body
-        Quaternion robotBodyRotTemp = RobotBody.transform.rotation;
         Vector3 difVector2 = this.transform.position - RobotBody.transform.position;
         Quaternion toRotation2 = Quaternion.LookRotation(difVector2, Vector3.up);
         // Same scheme as the head, but the factor only reaches 1 after 10000 seconds of play.
-        RobotBody.transform.rotation = Quaternion.Lerp(robotBodyRotTemp, toRotation2, 0.0001f * Time.time);
+        RobotBody.transform.rotation = Quaternion.Lerp(RobotBody.transform.rotation, toRotation2, 0.0001f * Time.time);
     }
 
     public void PlayerMovement()
