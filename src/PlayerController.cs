@@ -153,8 +153,8 @@ public class PlayerController : MonoBehaviour
         Vector3 tempRight = mainCam.transform.right;
         // Projects the player's offset from the robot's start onto the camera's right axis, so the
         // robot slides only sideways along that line.
-        Vector3 targetAlignedToTarget = (robotOriginalPosition + (tempRight * Vector3.Dot(tempRight, (this.transform.position - robotOriginalPosition))));
-        RobotBody.transform.position = Vector3.MoveTowards(RobotBody.transform.position, targetAlignedToTarget, 1f * Time.deltaTime);
+        Vector3 targetAlongCamRight = (robotOriginalPosition + (tempRight * Vector3.Dot(tempRight, (this.transform.position - robotOriginalPosition))));
+        RobotBody.transform.position = Vector3.MoveTowards(RobotBody.transform.position, targetAlongCamRight, 1f * Time.deltaTime);
     }
 
     public void RotateToPlayer()
